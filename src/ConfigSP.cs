@@ -445,6 +445,7 @@ namespace RTConfigSP
             this.cbLanguage.Name = "cbLanguage";
             this.cbLanguage.Size = new System.Drawing.Size(112, 22);
             this.cbLanguage.TabIndex = 1;
+            this.cbLanguage.SelectedIndexChanged += new System.EventHandler(this.cbLanguage_SelectedIndexChanged);
             // 
             // lblLanguage
             // 
@@ -801,10 +802,11 @@ namespace RTConfigSP
         {
 
             // Exits only when the save passes validation. Otherwise the form stays open on the
-            // page of the field that failed.
+            // page of the field that failed. ExitThread raises no Closing, which would call this
+            // again.
             if (saveConfiguration())
             {
-                Application.Exit();
+                Application.ExitThread();
             }
         }
 
@@ -830,11 +832,9 @@ namespace RTConfigSP
             // label fonts, so it does not need rtCommon, which is created below.
             cbSimSlot.SelectedIndex = 0;
 
-            // Shared helper built from the full path of this assembly's CodeBase. Everything below
+            // Shared helper built from the full path of this assembly's file. Everything below
             // that uses rtCommon depends on it.
-            rtCommon = new RTCommon(Path.GetFullPath(Assembly.GetExecutingAssembly().GetName().CodeBase));
-
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.ConfigSP_Closing);
+            rtCommon = new RTCommon(Path.GetFullPath(Assembly.GetExecutingAssembly().Location));
 
 
             ChangePanel(0);
@@ -854,7 +854,7 @@ namespace RTConfigSP
                     p.btCancel.Text = Messages.msg_Cancel;
                     if (p.ShowDialog() == DialogResult.Cancel)
                     {
-                        Application.Exit();
+                        Application.ExitThread();
                     }
                 }
             }
@@ -862,7 +862,7 @@ namespace RTConfigSP
             {
                 // If the terms were not accepted, the program exits without loading or showing any
                 // configuration.
-                Application.Exit();
+                Application.ExitThread();
             }
         }
 
