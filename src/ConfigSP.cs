@@ -604,7 +604,7 @@ namespace RTConfigSP
             // tbIMSI4
             // 
             this.tbIMSI4.BackColor = System.Drawing.SystemColors.GrayText;
-            this.tbIMSI4.Enabled = false;
+            this.tbIMSI4.ReadOnly = true;
             this.tbIMSI4.Location = new System.Drawing.Point(64, 0);
             this.tbIMSI4.Name = "tbIMSI4";
             this.tbIMSI4.Size = new System.Drawing.Size(144, 30);
@@ -629,7 +629,7 @@ namespace RTConfigSP
             // tbIMSI3
             // 
             this.tbIMSI3.BackColor = System.Drawing.SystemColors.GrayText;
-            this.tbIMSI3.Enabled = false;
+            this.tbIMSI3.ReadOnly = true;
             this.tbIMSI3.Location = new System.Drawing.Point(64, 0);
             this.tbIMSI3.Name = "tbIMSI3";
             this.tbIMSI3.Size = new System.Drawing.Size(144, 30);
@@ -654,7 +654,7 @@ namespace RTConfigSP
             // tbIMSI2
             // 
             this.tbIMSI2.BackColor = System.Drawing.SystemColors.GrayText;
-            this.tbIMSI2.Enabled = false;
+            this.tbIMSI2.ReadOnly = true;
             this.tbIMSI2.Location = new System.Drawing.Point(64, 0);
             this.tbIMSI2.Name = "tbIMSI2";
             this.tbIMSI2.Size = new System.Drawing.Size(144, 30);
@@ -679,7 +679,7 @@ namespace RTConfigSP
             // tbIMSI1
             // 
             this.tbIMSI1.BackColor = System.Drawing.SystemColors.GrayText;
-            this.tbIMSI1.Enabled = false;
+            this.tbIMSI1.ReadOnly = true;
             this.tbIMSI1.Location = new System.Drawing.Point(64, 0);
             this.tbIMSI1.Name = "tbIMSI1";
             this.tbIMSI1.Size = new System.Drawing.Size(144, 30);

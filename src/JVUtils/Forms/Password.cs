@@ -16,12 +16,11 @@ namespace JVUtils.Forms
         public Button btOK = new Button();
         public Button btCancel = new Button();
 
-        /// <param name="owner">The program whose title and icon the prompt carries.</param>
+        /// <param name="owner">The program whose title the prompt carries.</param>
         /// <param name="fullScreen">True fills the screen, as a phone's dialogs do.</param>
         public Password(Form owner, bool fullScreen)
         {
             Text = owner.Text;
-            Icon = owner.Icon;
             ClientSize = new System.Drawing.Size(240, 100);
             StartPosition = FormStartPosition.CenterScreen;
             if (fullScreen)
