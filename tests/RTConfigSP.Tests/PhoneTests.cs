@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,17 +12,12 @@ namespace RTConfigSP.Tests
     {
         const string InsertedSIM = "724051234567890";
 
-        static string Text(Form f, string control)
-        {
-            return Session.Find<Control>(f, control).Text;
-        }
-
         [Fact]
         public void AnEmptySIM1IsFilledFromThePhoneAndApplyStoresIt()
         {
             Session.Reset();
             string shown = null;
-            new Session().Run(f => shown = Text(f, "tbIMSI1"), Session.Click("Options", "Apply"));
+            new Session().Run(f => shown = Session.Text(f, "tbIMSI1"), Session.Click("Options", "Apply"));
             Assert.Equal(InsertedSIM, shown);
             Assert.Equal(InsertedSIM, Session.Stored("IMSI1"));
         }
@@ -44,11 +38,11 @@ namespace RTConfigSP.Tests
                 f => slot3Bold = Session.Find<Label>(f, "lblSIM3").Font.Bold && !Session.Find<Label>(f, "lblSIM1").Font.Bold,
                 Session.Click("Options", "Refresh"),
                 Session.Click("Options", "Apply"),
-                f => afterApply = new[] { (f.Menu == mainMenu).ToString(), Session.Find<Panel>(f, "pnlConfig").Visible.ToString(), Text(f, "tbIMSI3") },
+                f => afterApply = new[] { (f.Menu == mainMenu).ToString(), Session.Find<Panel>(f, "pnlConfig").Visible.ToString(), Session.Text(f, "tbIMSI3") },
                 Session.Click("Options", "SIM Cards"),
                 Session.Click("Options", "Clear"),
                 Session.Click("Cancel"),
-                f => afterCancel = new[] { (f.Menu == mainMenu).ToString(), Session.Find<Panel>(f, "pnlConfig").Visible.ToString(), Text(f, "tbIMSI3") });
+                f => afterCancel = new[] { (f.Menu == mainMenu).ToString(), Session.Find<Panel>(f, "pnlConfig").Visible.ToString(), Session.Text(f, "tbIMSI3") });
             Assert.True(slot3Bold);
             Assert.Equal(new[] { "True", "True", InsertedSIM }, afterApply);
             Assert.Equal(new[] { "True", "True", "" }, afterCancel);
@@ -65,10 +59,10 @@ namespace RTConfigSP.Tests
                 Session.Click("Options", "SIM Cards"),
                 f => File.WriteAllLines(Session.appPath + "phone.txt", new[] { "724059876543210" }),
                 Session.Click("Options", "Refresh"),
-                f => changed = Text(f, "tbIMSI1"),
+                f => changed = Session.Text(f, "tbIMSI1"),
                 f => File.WriteAllLines(Session.appPath + "phone.txt", new[] { "" }),
                 Session.Click("Options", "Refresh"),
-                f => none = Text(f, "tbIMSI1"));
+                f => none = Session.Text(f, "tbIMSI1"));
             Assert.Equal("724059876543210", changed);
             Assert.Equal("", none);
         }

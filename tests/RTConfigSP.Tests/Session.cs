@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using JVUtils.Forms;
 using RTConfigSP;
 using Xunit;
 
@@ -137,6 +138,16 @@ namespace RTConfigSP.Tests
                 boxes.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                 f.DialogResult = result;
             };
+        }
+
+        public static Action<Form> EnterPassword(string password)
+        {
+            return f => { ((Password)f).tbPassword.Text = password; ((Password)f).btOK.PerformClick(); };
+        }
+
+        public static string Text(Form f, string control)
+        {
+            return Find<Control>(f, control).Text;
         }
 
         public static T Find<T>(Form f, string name) where T : Control

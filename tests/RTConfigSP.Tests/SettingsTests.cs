@@ -1,9 +1,7 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CommonDLL;
-using JVUtils.Forms;
 using Xunit;
 
 namespace RTConfigSP.Tests
@@ -13,16 +11,6 @@ namespace RTConfigSP.Tests
     /// </summary>
     public class SettingsTests
     {
-        static string Text(Form f, string control)
-        {
-            return Session.Find<Control>(f, control).Text;
-        }
-
-        static Action<Form> EnterPassword(string password)
-        {
-            return f => { ((Password)f).tbPassword.Text = password; ((Password)f).btOK.PerformClick(); };
-        }
-
         [Fact]
         public void ApplyWritesTheConfigurationAndTheNextStartShowsIt()
         {
@@ -39,7 +27,7 @@ namespace RTConfigSP.Tests
             Assert.Equal("4", Session.Stored("defaultGPSInteractions"));
 
             string[] shown = null;
-            new Session().Run(EnterPassword("abc1"), f => shown = new[] { Text(f, "tbDefaultNumber"), Text(f, "nuGPSInteractions"), Text(f, "nuELT"), Text(f, "tbPassword"), Session.Find<CheckBox>(f, "cbDebug").Checked.ToString() });
+            new Session().Run(Session.EnterPassword("abc1"), f => shown = new[] { Session.Text(f, "tbDefaultNumber"), Session.Text(f, "nuGPSInteractions"), Session.Text(f, "nuELT"), Session.Text(f, "tbPassword"), Session.Find<CheckBox>(f, "cbDebug").Checked.ToString() });
             Assert.Equal(new[] { "5551234", "4", "15", "abc1", "True" }, shown);
         }
 
@@ -66,7 +54,7 @@ namespace RTConfigSP.Tests
         {
             Session.Reset();
             Session.Setting("defaultPassword", "abc1");
-            new Session().Run(EnterPassword("abc1"), Session.Set("tbPassword", ""), Session.Set("tbConfirmPassword", ""), Session.Click("Options", "Apply"));
+            new Session().Run(Session.EnterPassword("abc1"), Session.Set("tbPassword", ""), Session.Set("tbConfirmPassword", ""), Session.Click("Options", "Apply"));
             Assert.Equal("", Session.Stored("defaultPassword"));
             Assert.All(new Session().Run(f => { }).windows, w => Assert.IsType<ConfigSP>(w));
         }
@@ -84,7 +72,7 @@ namespace RTConfigSP.Tests
                 Session.Click("Options", "Apply"));
 
             string[] shown = null;
-            new Session().Run(f => shown = new[] { Text(f, "cbEMailAccount"), Text(f, "tbrecipientName"), Text(f, "tbrecipientEMail"), Text(f, "tbSubject") });
+            new Session().Run(f => shown = new[] { Session.Text(f, "cbEMailAccount"), Session.Text(f, "tbrecipientName"), Session.Text(f, "tbrecipientEMail"), Session.Text(f, "tbSubject") });
             Assert.Equal(new[] { "Outlook E-Mail", "Ana", "ana@mail.example", "Where I am" }, shown);
         }
 
@@ -97,7 +85,7 @@ namespace RTConfigSP.Tests
             Session session = new Session();
             session.Run(
                 f => Session.Find<ComboBox>(f, "cbLanguage").SelectedIndex = 1,
-                f => titles = new[] { Text(f, "lblLanguage"), Text(f, "lblGPSInteractions"), f.Menu.MenuItems[0].Text, f.Menu.MenuItems[1].Text, f.Menu.MenuItems[0].MenuItems[9].Text, f.Menu.MenuItems[0].MenuItems[1].Text },
+                f => titles = new[] { Session.Text(f, "lblLanguage"), Session.Text(f, "lblGPSInteractions"), f.Menu.MenuItems[0].Text, f.Menu.MenuItems[1].Text, f.Menu.MenuItems[0].MenuItems[9].Text, f.Menu.MenuItems[0].MenuItems[1].Text },
                 Session.Set("nuGPSInteractions", "x"), Session.Click("Opções", "Aplicar"), session.Answer(DialogResult.OK),
                 Session.Set("nuGPSInteractions", "3"), Session.Click("Opções", "Aplicar"),
                 Session.Click("Opções", "Cartões SIM"),
@@ -108,7 +96,7 @@ namespace RTConfigSP.Tests
             Assert.Equal("1", Session.Stored("defaultLanguage"));
 
             string label = null;
-            new Session().Run(f => label = Text(f, "lblLanguage"));
+            new Session().Run(f => label = Session.Text(f, "lblLanguage"));
             Assert.Equal("Idioma:", label);
         }
 
@@ -118,7 +106,7 @@ namespace RTConfigSP.Tests
             Session.Reset();
             Session.Setting("defaultLanguage", "1");
             string[] shown = null;
-            new Session().Run(Session.Click("Opções", "Sobre"), f => shown = new[] { Text(f, "lblAboutVersion"), Text(f, "lblStaff"), Session.Find<Panel>(f, "pnlAbout").Visible.ToString() });
+            new Session().Run(Session.Click("Opções", "Sobre"), f => shown = new[] { Session.Text(f, "lblAboutVersion"), Session.Text(f, "lblStaff"), Session.Find<Panel>(f, "pnlAbout").Visible.ToString() });
             Assert.Equal(new[] { "Versão " + typeof(ConfigSP).Assembly.GetName().Version, "Autor: Sam Carter\nTradução: Ana Souza\n", "True" }, shown);
         }
 
@@ -144,7 +132,7 @@ namespace RTConfigSP.Tests
             bool languageEnabled = true;
             string attempts = null;
             new Session().Run(
-                f => { languageEnabled = Session.Find<ComboBox>(f, "cbLanguage").Enabled; attempts = Text(f, "nuGPSInteractions"); },
+                f => { languageEnabled = Session.Find<ComboBox>(f, "cbLanguage").Enabled; attempts = Session.Text(f, "nuGPSInteractions"); },
                 Session.Click("Options", "Apply"));
             Assert.False(languageEnabled);
             Assert.Equal("3", attempts);

@@ -52,9 +52,9 @@ namespace RTConfigSP.Tests
             Session.Setting("defaultPassword", "abc1");
             Session session = new Session();
             session.Run(
-                f => { ((Password)f).tbPassword.Text = "wrong"; ((Password)f).btOK.PerformClick(); },
+                Session.EnterPassword("wrong"),
                 session.Answer(DialogResult.OK),
-                f => { ((Password)f).tbPassword.Text = "abc1"; ((Password)f).btOK.PerformClick(); },
+                Session.EnterPassword("abc1"),
                 f => { });
             Assert.Equal(new[] { Messages.msg_PasswordDoesNotMatch }, session.boxes);
             Assert.IsType<ConfigSP>(session.windows.Last());
