@@ -100,6 +100,9 @@ namespace RTConfigSP
         /// Page index, 0 to 5, as used by ChangePanel.
         /// </summary>
         int oldPanel = 0;
+        // The SIM slot label fonts, made once for ChangeSIMSlot.
+        Font slotFont = new Font("Segoe Condensed", 8F, FontStyle.Regular);
+        Font selectedSlotFont = new Font("Segoe Condensed", 10F, FontStyle.Bold);
 
         protected override void Dispose(bool disposing)
         {
@@ -802,7 +805,7 @@ namespace RTConfigSP
         {
 
             // Exits only when the save passes validation. Otherwise the form stays open on the
-            // page of the field that failed. ExitThread raises no Closing, which would call this
+            // page of the field that failed. ExitThread raises no Closing, which would save
             // again.
             if (saveConfiguration())
             {
@@ -822,7 +825,8 @@ namespace RTConfigSP
 
         private void ConfigSP_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            CloseConfig();
+            // As with Exit, the form closes only when the save passes validation.
+            e.Cancel = !saveConfiguration();
         }
 
         private void ConfigSP_Load(object sender, EventArgs e)
@@ -1164,8 +1168,8 @@ namespace RTConfigSP
                 this.Menu = mmSIM;
                 cbSimSlot.Focus();
                 miSIM.Checked = true;
-                // Highlights the first slot's label whatever cbSimSlot currently holds.
-                ChangeSIMSlot(1);
+                // Highlights the label of the slot that cbSimSlot holds.
+                ChangeSIMSlot(cbSimSlot.SelectedIndex + 1);
             }
             else if (page == 3)
             {
@@ -1257,26 +1261,26 @@ namespace RTConfigSP
         /// </summary>
         private void ChangeSIMSlot(int nSIM)
         {
-            lblSIM1.Font = new Font("Segoe Condensed", 8F, FontStyle.Regular);
-            lblSIM2.Font = new Font("Segoe Condensed", 8F, FontStyle.Regular);
-            lblSIM3.Font = new Font("Segoe Condensed", 8F, FontStyle.Regular);
-            lblSIM4.Font = new Font("Segoe Condensed", 8F, FontStyle.Regular);
+            lblSIM1.Font = slotFont;
+            lblSIM2.Font = slotFont;
+            lblSIM3.Font = slotFont;
+            lblSIM4.Font = slotFont;
 
             if (nSIM == 1)
             {
-                lblSIM1.Font = new Font("Segoe Condensed", 10F, FontStyle.Bold);
+                lblSIM1.Font = selectedSlotFont;
             }
             else if (nSIM == 2)
             {
-                lblSIM2.Font = new Font("Segoe Condensed", 10F, FontStyle.Bold);
+                lblSIM2.Font = selectedSlotFont;
             }
             else if (nSIM == 3)
             {
-                lblSIM3.Font = new Font("Segoe Condensed", 10F, FontStyle.Bold);
+                lblSIM3.Font = selectedSlotFont;
             }
             else if (nSIM == 4)
             {
-                lblSIM4.Font = new Font("Segoe Condensed", 10F, FontStyle.Bold);
+                lblSIM4.Font = selectedSlotFont;
             }
         }
 
@@ -1343,9 +1347,12 @@ namespace RTConfigSP
         /// </summary>
         private void miSIM_Apply_Click(object sender, EventArgs e)
         {
-            saveConfiguration();
+            // A failed save stays on the Configurations page that saveConfiguration shows.
             this.Menu = mmConfig;
-            ChangePanel(oldPanel);
+            if (saveConfiguration())
+            {
+                ChangePanel(oldPanel);
+            }
         }
 
         private void miGPS_Click(object sender, EventArgs e)

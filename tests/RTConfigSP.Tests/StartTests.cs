@@ -94,11 +94,14 @@ namespace RTConfigSP.Tests
             Assert.False(session.stoppedByTest);
             Assert.Equal("8", Session.Stored("defaultGPSInteractions"));
 
-            // A failed check shows once: the form saves once a close.
+            // A failed check shows once, and the form stays open on Configurations.
+            bool configurations = false;
             Session invalid = new Session();
-            invalid.Run(Session.Set("nuGPSInteractions", "abc"), f => f.Close(), invalid.Answer(DialogResult.OK));
+            invalid.Run(Session.Set("nuGPSInteractions", "abc"), f => f.Close(), invalid.Answer(DialogResult.OK),
+                f => configurations = Session.Find<Panel>(f, "pnlConfig").Visible);
             Assert.Single(invalid.boxes);
-            Assert.False(invalid.stoppedByTest);
+            Assert.True(invalid.stoppedByTest);
+            Assert.True(configurations);
         }
     }
 }
