@@ -60,10 +60,10 @@ namespace RTConfigSP
         private System.Windows.Forms.Label lblPassword;
         private System.Windows.Forms.TextBox tbSubject;
         private System.Windows.Forms.Label lblDefaultSubject;
-        private System.Windows.Forms.TextBox tbrecipientEMail;
-        private System.Windows.Forms.Label lblDefaultrecipientEMail;
-        private System.Windows.Forms.TextBox tbrecipientName;
-        private System.Windows.Forms.Label lblDefaultrecipientName;
+        private System.Windows.Forms.TextBox tbRecipientEMail;
+        private System.Windows.Forms.Label lblDefaultRecipientEMail;
+        private System.Windows.Forms.TextBox tbRecipientName;
+        private System.Windows.Forms.Label lblDefaultRecipientName;
         private System.Windows.Forms.WebBrowser wbHelp;
         private System.Windows.Forms.Panel pnlAbout;
         private System.Windows.Forms.Label lblStaff;
@@ -152,10 +152,10 @@ namespace RTConfigSP
             this.pnlEMail = new System.Windows.Forms.Panel();
             this.tbSubject = new System.Windows.Forms.TextBox();
             this.lblDefaultSubject = new System.Windows.Forms.Label();
-            this.tbrecipientEMail = new System.Windows.Forms.TextBox();
-            this.lblDefaultrecipientEMail = new System.Windows.Forms.Label();
-            this.tbrecipientName = new System.Windows.Forms.TextBox();
-            this.lblDefaultrecipientName = new System.Windows.Forms.Label();
+            this.tbRecipientEMail = new System.Windows.Forms.TextBox();
+            this.lblDefaultRecipientEMail = new System.Windows.Forms.Label();
+            this.tbRecipientName = new System.Windows.Forms.TextBox();
+            this.lblDefaultRecipientName = new System.Windows.Forms.Label();
             this.cbEMailAccount = new System.Windows.Forms.ComboBox();
             this.lblEMailAccount = new System.Windows.Forms.Label();
             this.wbHelp = new System.Windows.Forms.WebBrowser();
@@ -461,10 +461,10 @@ namespace RTConfigSP
             // 
             this.pnlEMail.Controls.Add(this.tbSubject);
             this.pnlEMail.Controls.Add(this.lblDefaultSubject);
-            this.pnlEMail.Controls.Add(this.tbrecipientEMail);
-            this.pnlEMail.Controls.Add(this.lblDefaultrecipientEMail);
-            this.pnlEMail.Controls.Add(this.tbrecipientName);
-            this.pnlEMail.Controls.Add(this.lblDefaultrecipientName);
+            this.pnlEMail.Controls.Add(this.tbRecipientEMail);
+            this.pnlEMail.Controls.Add(this.lblDefaultRecipientEMail);
+            this.pnlEMail.Controls.Add(this.tbRecipientName);
+            this.pnlEMail.Controls.Add(this.lblDefaultRecipientName);
             this.pnlEMail.Controls.Add(this.cbEMailAccount);
             this.pnlEMail.Controls.Add(this.lblEMailAccount);
             this.pnlEMail.Location = new System.Drawing.Point(214, 19);
@@ -488,39 +488,39 @@ namespace RTConfigSP
             this.lblDefaultSubject.Size = new System.Drawing.Size(213, 27);
             this.lblDefaultSubject.Text = "Default subject:";
             // 
-            // tbrecipientEMail
+            // tbRecipientEMail
             // 
-            this.tbrecipientEMail.Dock = System.Windows.Forms.DockStyle.Top;
-            this.tbrecipientEMail.Location = new System.Drawing.Point(0, 126);
-            this.tbrecipientEMail.Name = "tbrecipientEMail";
-            this.tbrecipientEMail.Size = new System.Drawing.Size(213, 30);
-            this.tbrecipientEMail.TabIndex = 18;
+            this.tbRecipientEMail.Dock = System.Windows.Forms.DockStyle.Top;
+            this.tbRecipientEMail.Location = new System.Drawing.Point(0, 126);
+            this.tbRecipientEMail.Name = "tbRecipientEMail";
+            this.tbRecipientEMail.Size = new System.Drawing.Size(213, 30);
+            this.tbRecipientEMail.TabIndex = 18;
             // 
-            // lblDefaultrecipientEMail
+            // lblDefaultRecipientEMail
             // 
-            this.lblDefaultrecipientEMail.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(215)));
-            this.lblDefaultrecipientEMail.Dock = System.Windows.Forms.DockStyle.Top;
-            this.lblDefaultrecipientEMail.Location = new System.Drawing.Point(0, 99);
-            this.lblDefaultrecipientEMail.Name = "lblDefaultrecipientEMail";
-            this.lblDefaultrecipientEMail.Size = new System.Drawing.Size(213, 27);
-            this.lblDefaultrecipientEMail.Text = "Default recipient e-mail:";
+            this.lblDefaultRecipientEMail.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(215)));
+            this.lblDefaultRecipientEMail.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lblDefaultRecipientEMail.Location = new System.Drawing.Point(0, 99);
+            this.lblDefaultRecipientEMail.Name = "lblDefaultRecipientEMail";
+            this.lblDefaultRecipientEMail.Size = new System.Drawing.Size(213, 27);
+            this.lblDefaultRecipientEMail.Text = "Default recipient e-mail:";
             // 
-            // tbrecipientName
+            // tbRecipientName
             // 
-            this.tbrecipientName.Dock = System.Windows.Forms.DockStyle.Top;
-            this.tbrecipientName.Location = new System.Drawing.Point(0, 69);
-            this.tbrecipientName.Name = "tbrecipientName";
-            this.tbrecipientName.Size = new System.Drawing.Size(213, 30);
-            this.tbrecipientName.TabIndex = 17;
+            this.tbRecipientName.Dock = System.Windows.Forms.DockStyle.Top;
+            this.tbRecipientName.Location = new System.Drawing.Point(0, 69);
+            this.tbRecipientName.Name = "tbRecipientName";
+            this.tbRecipientName.Size = new System.Drawing.Size(213, 30);
+            this.tbRecipientName.TabIndex = 17;
             // 
-            // lblDefaultrecipientName
+            // lblDefaultRecipientName
             // 
-            this.lblDefaultrecipientName.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(215)));
-            this.lblDefaultrecipientName.Dock = System.Windows.Forms.DockStyle.Top;
-            this.lblDefaultrecipientName.Location = new System.Drawing.Point(0, 42);
-            this.lblDefaultrecipientName.Name = "lblDefaultrecipientName";
-            this.lblDefaultrecipientName.Size = new System.Drawing.Size(213, 27);
-            this.lblDefaultrecipientName.Text = "Default recipient name:";
+            this.lblDefaultRecipientName.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(215)));
+            this.lblDefaultRecipientName.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lblDefaultRecipientName.Location = new System.Drawing.Point(0, 42);
+            this.lblDefaultRecipientName.Name = "lblDefaultRecipientName";
+            this.lblDefaultRecipientName.Size = new System.Drawing.Size(213, 27);
+            this.lblDefaultRecipientName.Text = "Default recipient name:";
             // 
             // cbEMailAccount
             // 
@@ -918,8 +918,8 @@ namespace RTConfigSP
                 }
             }
 
-            tbrecipientName.Text = rtCommon.configuration.defaultrecipientName;
-            tbrecipientEMail.Text = rtCommon.configuration.defaultrecipientEMail;
+            tbRecipientName.Text = rtCommon.configuration.defaultRecipientName;
+            tbRecipientEMail.Text = rtCommon.configuration.defaultRecipientEMail;
             tbSubject.Text = rtCommon.configuration.defaultSubject;
 
             if (loadConfigResult == 0)
@@ -987,8 +987,8 @@ namespace RTConfigSP
                 // Stores the displayed account text, the same form loadConfiguration matches
                 // against.
                 rtCommon.configuration.defaultEMailAccount = cbEMailAccount.Text;
-                rtCommon.configuration.defaultrecipientName = tbrecipientName.Text;
-                rtCommon.configuration.defaultrecipientEMail = tbrecipientEMail.Text;
+                rtCommon.configuration.defaultRecipientName = tbRecipientName.Text;
+                rtCommon.configuration.defaultRecipientEMail = tbRecipientEMail.Text;
                 rtCommon.configuration.defaultSubject = tbSubject.Text;
                 rtCommon.configuration.TimeELTCommand = Convert.ToInt32(nuELT.Text);
                 rtCommon.configuration.DebugMode = cbDebug.Checked;
@@ -1037,8 +1037,8 @@ namespace RTConfigSP
                 miGPS.Text = Messages.msg_ConfigGPS;
 
                 lblEMailAccount.Text = rtCommon.languageXML.getColumn("default_account_label", lblEMailAccount.Text);
-                lblDefaultrecipientName.Text = rtCommon.languageXML.getColumn("default_recipient_name_label", lblDefaultrecipientName.Text);
-                lblDefaultrecipientEMail.Text = rtCommon.languageXML.getColumn("default_recipient_email_label", lblDefaultrecipientEMail.Text);
+                lblDefaultRecipientName.Text = rtCommon.languageXML.getColumn("default_recipient_name_label", lblDefaultRecipientName.Text);
+                lblDefaultRecipientEMail.Text = rtCommon.languageXML.getColumn("default_recipient_email_label", lblDefaultRecipientEMail.Text);
                 lblDefaultSubject.Text = rtCommon.languageXML.getColumn("default_subject_label", lblDefaultSubject.Text);
 
                 miSaveConfig.Text = rtCommon.languageXML.getColumn("save_config_menu", miSaveConfig.Text);

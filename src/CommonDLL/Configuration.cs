@@ -17,8 +17,8 @@ namespace CommonDLL
         public int TimeELTCommand = 10;
         public bool DebugMode = false;
         public string defaultEMailAccount = "";
-        public string defaultrecipientName = "";
-        public string defaultrecipientEMail = "";
+        public string defaultRecipientName = "";
+        public string defaultRecipientEMail = "";
         public string defaultSubject = "";
         public string IMSI1 = "";
         public string IMSI2 = "";
@@ -62,8 +62,8 @@ namespace CommonDLL
             TimeELTCommand = Read(root, "TimeELTCommand", TimeELTCommand);
             bool.TryParse(Read(root, "DebugMode", DebugMode.ToString()), out DebugMode);
             defaultEMailAccount = Read(root, "defaultEMailAccount", defaultEMailAccount);
-            defaultrecipientName = Read(root, "defaultrecipientName", defaultrecipientName);
-            defaultrecipientEMail = Read(root, "defaultrecipientEMail", defaultrecipientEMail);
+            defaultRecipientName = Read(root, "defaultrecipientName", defaultRecipientName);
+            defaultRecipientEMail = Read(root, "defaultrecipientEMail", defaultRecipientEMail);
             defaultSubject = Read(root, "defaultSubject", defaultSubject);
             IMSI1 = Read(root, "IMSI1", IMSI1);
             IMSI2 = Read(root, "IMSI2", IMSI2);
@@ -95,8 +95,8 @@ namespace CommonDLL
                 writer.WriteElementString("TimeELTCommand", TimeELTCommand.ToString());
                 writer.WriteElementString("DebugMode", DebugMode.ToString());
                 writer.WriteElementString("defaultEMailAccount", defaultEMailAccount);
-                writer.WriteElementString("defaultrecipientName", defaultrecipientName);
-                writer.WriteElementString("defaultrecipientEMail", defaultrecipientEMail);
+                writer.WriteElementString("defaultrecipientName", defaultRecipientName);
+                writer.WriteElementString("defaultrecipientEMail", defaultRecipientEMail);
                 writer.WriteElementString("defaultSubject", defaultSubject);
                 writer.WriteElementString("IMSI1", IMSI1);
                 writer.WriteElementString("IMSI2", IMSI2);

@@ -66,13 +66,13 @@ namespace RTConfigSP.Tests
             new Session().Run(
                 Session.Click("Options", "E-Mail"),
                 f => Session.Find<ComboBox>(f, "cbEMailAccount").SelectedIndex = 1,
-                Session.Set("tbrecipientName", "Ana"),
-                Session.Set("tbrecipientEMail", "ana@mail.example"),
+                Session.Set("tbRecipientName", "Ana"),
+                Session.Set("tbRecipientEMail", "ana@mail.example"),
                 Session.Set("tbSubject", "Where I am"),
                 Session.Click("Options", "Apply"));
 
             string[] shown = null;
-            new Session().Run(f => shown = new[] { Session.Text(f, "cbEMailAccount"), Session.Text(f, "tbrecipientName"), Session.Text(f, "tbrecipientEMail"), Session.Text(f, "tbSubject") });
+            new Session().Run(f => shown = new[] { Session.Text(f, "cbEMailAccount"), Session.Text(f, "tbRecipientName"), Session.Text(f, "tbRecipientEMail"), Session.Text(f, "tbSubject") });
             Assert.Equal(new[] { "Outlook E-Mail", "Ana", "ana@mail.example", "Where I am" }, shown);
         }
 
