@@ -481,7 +481,7 @@ namespace RTConfigSP
             // 
             // lblDefaultSubject
             // 
-            this.lblDefaultSubject.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(215)));
+            this.lblDefaultSubject.BackColor = System.Drawing.Color.FromArgb(255, 255, 215);
             this.lblDefaultSubject.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblDefaultSubject.Location = new System.Drawing.Point(0, 156);
             this.lblDefaultSubject.Name = "lblDefaultSubject";
@@ -498,7 +498,7 @@ namespace RTConfigSP
             // 
             // lblDefaultRecipientEMail
             // 
-            this.lblDefaultRecipientEMail.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(215)));
+            this.lblDefaultRecipientEMail.BackColor = System.Drawing.Color.FromArgb(255, 255, 215);
             this.lblDefaultRecipientEMail.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblDefaultRecipientEMail.Location = new System.Drawing.Point(0, 99);
             this.lblDefaultRecipientEMail.Name = "lblDefaultRecipientEMail";
@@ -515,7 +515,7 @@ namespace RTConfigSP
             // 
             // lblDefaultRecipientName
             // 
-            this.lblDefaultRecipientName.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(215)));
+            this.lblDefaultRecipientName.BackColor = System.Drawing.Color.FromArgb(255, 255, 215);
             this.lblDefaultRecipientName.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblDefaultRecipientName.Location = new System.Drawing.Point(0, 42);
             this.lblDefaultRecipientName.Name = "lblDefaultRecipientName";
@@ -532,7 +532,7 @@ namespace RTConfigSP
             // 
             // lblEMailAccount
             // 
-            this.lblEMailAccount.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(215)));
+            this.lblEMailAccount.BackColor = System.Drawing.Color.FromArgb(255, 255, 215);
             this.lblEMailAccount.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblEMailAccount.Location = new System.Drawing.Point(0, 0);
             this.lblEMailAccount.Name = "lblEMailAccount";
