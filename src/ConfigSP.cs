@@ -1058,12 +1058,11 @@ namespace RTConfigSP
                 miSIM_Clear.Text = rtCommon.languageXML.getColumn("clearIMSI_button", miSIM_Clear.Text);
                 miSIM_Apply.Text = rtCommon.languageXML.getColumn("save_config_menu", miSaveConfig.Text);
 
-                string[] staff = rtCommon.GetStaff();
                 // Each staff entry ends with a newline. An empty list leaves the label blank.
                 lblStaff.Text = "";
-                foreach (string mb in staff)
+                foreach (string member in rtCommon.GetStaff())
                 {
-                    lblStaff.Text = lblStaff.Text + mb + '\n';
+                    lblStaff.Text = lblStaff.Text + member + '\n';
                 }
                 // The About panel is undocked and made 200 pixels taller than the working area so
                 // the form can scroll it. For example, a working area of 240 by 268 gives a panel
